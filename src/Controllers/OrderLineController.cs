@@ -1,0 +1,30 @@
+using ETrade.Dal.Abstract;
+using ETrade.Data.Context;
+using ETrade.Data.Entities;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+namespace ETrade.UI.Controllers
+{
+    public class OrderLineController:Controller
+    {
+        private readonly IOrderLineDal _orderLineDal;
+
+        public OrderLineController(IOrderLineDal orderLineDal)
+        {
+            _orderLineDal = orderLineDal;
+        }
+        [Authorize(Roles = "Admin,Employee")]
+        public async Task<IActionResult> Index(int id)
+        {
+            var result = _orderLineDal.GetAll(x => x.OrderId == id).ToList();
+            return View(result);
+        }
+        [Authorize(Roles = "Customer")]
+        public async Task<IActionResult> IndexCustomer(int id)
+        {
+            var result = _orderLineDal.GetAll(x => x.OrderId == id).ToList();
+            return View(result);
+        }
+    }
+}
