@@ -1,0 +1,8 @@
+namespace ETrade.Data.Entities
+{
+    public enum EnumOrderState
+    {
+        Waiting,
+        Approved
+    }
+}

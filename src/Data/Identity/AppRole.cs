@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Identity;
+
+namespace ETrade.Data.Identity
+{
+    public class AppRole : IdentityRole<int>
+    {
+    }
+}
