@@ -1,0 +1,39 @@
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace ETrade.Tests
+{
+    // The site as Program wires it, over HTTP, on a fresh SQLite file of its own.
+    public class Site : WebApplicationFactory<Program>
+    {
+        private readonly string _folder = Directory.CreateTempSubdirectory("etrade").FullName;
+        private HttpClient? _client;
+
+        public HttpClient Client => _client ??= CreateClient();
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseSetting("ConnectionStrings:ETrade", $"Data Source={_folder}/etrade.db");
+        }
+
+        public Task<string> Get(string url) => Client.GetStringAsync(url);
+
+        public Task<HttpResponseMessage> Post(string url, params (string Name, string Value)[] fields)
+        {
+            return Client.PostAsync(url, new FormUrlEncodedContent(fields.Select(x => KeyValuePair.Create(x.Name, x.Value))));
+        }
+
+        public T Use<T>(Func<IServiceProvider, T> action)
+        {
+            using var scope = Services.CreateScope();
+            return action(scope.ServiceProvider);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+    }
+}
