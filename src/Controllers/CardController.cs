@@ -135,6 +135,7 @@ namespace ETrade.UI.Controllers
             if (!ModelState.IsValid)
             {
                 ModelState.AddModelError("City", "Alanlar boş geçilemez!");
+                return View(shipping);
             }
             if (cart == null)
             {

@@ -1,3 +1,4 @@
+using System.Net;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -17,11 +18,13 @@ namespace ETrade.Tests
             builder.UseSetting("ConnectionStrings:ETrade", $"Data Source={_folder}/etrade.db");
         }
 
-        public Task<string> Get(string url) => Client.GetStringAsync(url);
+        // Pages come back decoded, as a browser shows them.
+        public async Task<string> Get(string url) => WebUtility.HtmlDecode(await Client.GetStringAsync(url));
 
-        public Task<HttpResponseMessage> Post(string url, params (string Name, string Value)[] fields)
+        public async Task<string> Post(string url, params (string Name, string Value)[] fields)
         {
-            return Client.PostAsync(url, new FormUrlEncodedContent(fields.Select(x => KeyValuePair.Create(x.Name, x.Value))));
+            var response = await Client.PostAsync(url, new FormUrlEncodedContent(fields.Select(x => KeyValuePair.Create(x.Name, x.Value))));
+            return WebUtility.HtmlDecode(await response.Content.ReadAsStringAsync());
         }
 
         public T Use<T>(Func<IServiceProvider, T> action)
