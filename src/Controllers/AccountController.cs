@@ -30,11 +30,12 @@ namespace ETrade.UI.Controllers
         [HttpPost]
         public async Task<IActionResult> Login(LoginViewModel login)
         {
-            AppUser user = await _userManager.FindByNameAsync(login.UserName);
             if (!ModelState.IsValid)
             {
                 ModelState.AddModelError("", "Not filled TextBoxes");
+                return View(login);
             }
+            AppUser user = await _userManager.FindByNameAsync(login.UserName);
             if (user != null)
             {
 
@@ -68,8 +69,8 @@ namespace ETrade.UI.Controllers
 
             AppUser appUser = new AppUser()
             {
-                NormalizedUserName = user.Name.ToUpper(),
-                NormalizedEmail = user.Email.ToUpper(),
+                NormalizedUserName = user.Name?.ToUpper(),
+                NormalizedEmail = user.Email?.ToUpper(),
                 SecurityStamp = "AtKafasi",
                 Surname = user.Surname,
                 UserName = user.UserName,
@@ -88,7 +89,7 @@ namespace ETrade.UI.Controllers
                 return View(appUser);
             }
             var result = await _userManager.CreateAsync(user: appUser, user.Password);
-            var role = await _userManager.AddToRoleAsync(appUser, "Customer");
+            var role = result.Succeeded ? await _userManager.AddToRoleAsync(appUser, "Customer") : result;
             if (result.Succeeded && role.Succeeded)
             {
                 //yönlendirme

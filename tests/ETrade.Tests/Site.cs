@@ -27,6 +27,13 @@ namespace ETrade.Tests
             return WebUtility.HtmlDecode(await response.Content.ReadAsStringAsync());
         }
 
+        public Task<string> Register(string userName)
+        {
+            return Post("/Account/Register", ("Name", "Veli"), ("Surname", "Kaya"), ("Email", $"{userName}@example.com"), ("UserName", userName), ("Password", "Pass123!"));
+        }
+
+        public Task<string> Login(string userName, string password = "Pass123!") => Post("/Account/Login", ("UserName", userName), ("Password", password));
+
         public T Use<T>(Func<IServiceProvider, T> action)
         {
             using var scope = Services.CreateScope();
