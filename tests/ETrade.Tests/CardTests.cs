@@ -6,7 +6,7 @@ namespace ETrade.Tests
 {
     public class CardTests
     {
-        private static readonly (string, string)[] Shipping = { ("UserName", "ali"), ("City", "Ankara"), ("AdressTitle", "Ev"), ("Address", "Sokak 1") };
+        internal static readonly (string, string)[] Shipping = { ("UserName", "ali"), ("City", "Ankara"), ("AdressTitle", "Ev"), ("Address", "Sokak 1") };
 
         private static List<Order> Orders(Site site) => site.Use(x => x.GetRequiredService<IOrderDal>().GetAll());
 

@@ -13,6 +13,8 @@ namespace ETrade.Dal.Concrete
             _context = context;
         }
 
+        protected virtual IQueryable<T> Query => _context.Set<T>();
+
         public T? Get(int id)
         {
             return _context.Set<T>().Find(id);
@@ -20,7 +22,7 @@ namespace ETrade.Dal.Concrete
 
         public List<T> GetAll(Expression<Func<T, bool>>? filter = null)
         {
-            return _context.Set<T>().Where(filter ?? (x => true)).ToList();
+            return Query.Where(filter ?? (x => true)).ToList();
         }
 
         public void Add(T entity)

@@ -1,6 +1,7 @@
 using ETrade.Dal.Abstract;
 using ETrade.Data.Context;
 using ETrade.Data.Entities;
+using Microsoft.EntityFrameworkCore;
 
 namespace ETrade.Dal.Concrete
 {
@@ -9,5 +10,8 @@ namespace ETrade.Dal.Concrete
         public OrderLineDal(ETradeContext context) : base(context)
         {
         }
+
+        // The line views show each line's product.
+        protected override IQueryable<OrderLine> Query => _context.OrderLines.Include(x => x.Product);
     }
 }
