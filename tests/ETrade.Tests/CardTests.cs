@@ -8,7 +8,7 @@ namespace ETrade.Tests
     {
         internal static readonly (string, string)[] Shipping = { ("UserName", "ali"), ("City", "Ankara"), ("AdressTitle", "Ev"), ("Address", "Sokak 1") };
 
-        private static List<Order> Orders(Site site) => site.Use(x => x.GetRequiredService<IOrderDal>().GetAll());
+        internal static List<Order> Orders(Site site) => site.Use(x => x.GetRequiredService<IOrderDal>().GetAll());
 
         [Fact]
         public async Task BuyAddsLinesAndQuantities()

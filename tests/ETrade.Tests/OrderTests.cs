@@ -1,6 +1,4 @@
-using ETrade.Dal.Abstract;
 using ETrade.Data.Entities;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace ETrade.Tests
 {
@@ -13,7 +11,7 @@ namespace ETrade.Tests
             await site.Login(customer);
             await site.Get($"/Card/Buy/{product}");
             await site.Post("/Card/Checkout", CardTests.Shipping);
-            return site.Use(x => x.GetRequiredService<IOrderDal>().GetAll()).Last();
+            return CardTests.Orders(site).Last();
         }
 
         [Fact]
