@@ -2,6 +2,7 @@ using ETrade.Dal.Abstract;
 using ETrade.Data.Context;
 using ETrade.Data.Entities;
 using ETrade.Data.ViewModels;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 
@@ -23,11 +24,13 @@ namespace ETrade.UI.Controllers
             return View(products);
         }
 
+        [Authorize(Roles = "Admin,Employee")]
         public async Task<IActionResult> Create()
         {
             return View();
         }
 
+        [Authorize(Roles = "Admin,Employee")]
         [HttpPost]
         public async Task<IActionResult> Create([Bind("Id,Name,Description")] CategoryView category)
         {
@@ -47,6 +50,7 @@ namespace ETrade.UI.Controllers
             return View();
         }
 
+        [Authorize(Roles = "Admin,Employee")]
         public async Task<IActionResult> Edit(int id)
         {
             if (_etradeContext == null)
@@ -67,6 +71,7 @@ namespace ETrade.UI.Controllers
             return View(category);
         }
 
+        [Authorize(Roles = "Admin,Employee")]
         [HttpPost]
         public async Task<IActionResult> Edit([Bind("Id,Name,Description")] CategoryView category)
         {
@@ -87,6 +92,7 @@ namespace ETrade.UI.Controllers
             return View();
         }
 
+        [Authorize(Roles = "Admin,Employee")]
         public async Task<IActionResult> Delete(int id)
         {
             if (_etradeContext == null)
