@@ -1,6 +1,7 @@
 using ETrade.Dal.Abstract;
 using ETrade.Data.Context;
 using ETrade.Data.Entities;
+using System.Security.Claims;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -23,7 +24,8 @@ namespace ETrade.UI.Controllers
         [Authorize(Roles = "Customer")]
         public async Task<IActionResult> IndexCustomer(int id)
         {
-            var result = _orderLineDal.GetAll(x => x.OrderId == id).ToList();
+            var userId = User.FindFirstValue(ClaimTypes.NameIdentifier);
+            var result = _orderLineDal.GetAll(x => x.OrderId == id && x.Order.CustomerId == Convert.ToInt32(userId)).ToList();
             return View(result);
         }
     }

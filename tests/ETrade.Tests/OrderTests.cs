@@ -35,6 +35,7 @@ namespace ETrade.Tests
             Assert.Contains(own.OrderCode, page);
             Assert.DoesNotContain(other.OrderCode, page);
             Assert.Contains("<td>Roman</td><td>1</td>", await site.Get($"/OrderLine/IndexCustomer/{own.Id}"));
+            Assert.DoesNotContain("Klavye", await site.Get($"/OrderLine/IndexCustomer/{other.Id}"));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ namespace ETrade.Data.Entities
     {
         public int Id { get; set; }
         public int OrderId { get; set; }
+        public Order? Order { get; set; }
         public int ProductId { get; set; }
         public Product? Product { get; set; }
         public int Quantity { get; set; }
