@@ -1,5 +1,6 @@
 using ETrade.Data.Identity;
 using ETrade.Data.ViewModels;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 
@@ -45,6 +46,7 @@ namespace ETrade.UI.Controllers
                 {
                     return RedirectToAction("List", "Home");
                 }
+                ModelState.AddModelError("", "Wrong Pass or User Name");
             }
             else
             {
@@ -86,7 +88,7 @@ namespace ETrade.UI.Controllers
             };
             if(!ModelState.IsValid)
             {
-                return View(appUser);
+                return View(user);
             }
             var result = await _userManager.CreateAsync(user: appUser, user.Password);
             var role = result.Succeeded ? await _userManager.AddToRoleAsync(appUser, "Customer") : result;
@@ -96,8 +98,9 @@ namespace ETrade.UI.Controllers
                 return RedirectToAction("Login", "Account");
             }
            
+            foreach (var error in role.Errors) ModelState.AddModelError("", error.Description);
      
-            return View(appUser);
+            return View(user);
         }
 
         public async Task<IActionResult> Logout()
@@ -106,6 +109,7 @@ namespace ETrade.UI.Controllers
             return RedirectToAction("List", "Home");
         }
 
+        [Authorize]
         public IActionResult Profile()
         {
             var user = _userManager.Users.SingleOrDefault(x => x.UserName == User.Identity.Name);

@@ -37,6 +37,7 @@ namespace ETrade.Tests
             var page = await site.Get("/Account/Logout");
             Assert.DoesNotContain("/Account/Profile", page);
             Assert.Contains("/Account/Login", page);
+            Assert.Contains("<h1>Login</h1>", await site.Get("/Account/Profile"));
         }
 
         [Fact]
@@ -47,6 +48,7 @@ namespace ETrade.Tests
             Assert.Contains("The Name field is required.", emptyName);
             var weak = await site.Post("/Account/Register", ("Name", "Ayse"), ("Surname", "Kaya"), ("Email", "ayse@example.com"), ("UserName", "ayse"), ("Password", "abc"));
             Assert.Contains("value=\"ayse@example.com\"", weak);
+            Assert.Contains("Passwords must be at least 6 characters.", weak);
             Assert.Equal(1, site.Use(x => x.GetRequiredService<UserManager<AppUser>>().Users.Count()));
             Assert.Contains("Not filled TextBoxes", await site.Login(""));
         }
