@@ -20,8 +20,8 @@ namespace ETrade.UI.Controllers
         }
         public async Task<IActionResult> Index()
         {
-            var products = _categoryDal.GetAll();
-            return View(products);
+            var categories = _categoryDal.GetAll();
+            return View(categories);
         }
 
         [Authorize(Roles = "Admin,Employee")]
