@@ -170,8 +170,7 @@ namespace ETrade.UI.Controllers
 
             cart?.Clear();
             HttpContext.Session.Remove("Card");
-            var i = RedirectToAction("Completed", "Card", order);
-            return i;
+            return RedirectToAction("Completed", "Card", order);
         }
 
         public IActionResult Completed(Order order)
