@@ -46,12 +46,8 @@ namespace ETrade.UI.Controllers
                 {
                     return RedirectToAction("List", "Home");
                 }
-                ModelState.AddModelError("", "Wrong Pass or User Name");
             }
-            else
-            {
-                ModelState.AddModelError("", "Wrong Pass or User Name");
-            }
+            ModelState.AddModelError("", "Wrong Pass or User Name");
             return View(login);
         }
 
